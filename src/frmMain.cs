@@ -218,7 +218,7 @@ namespace XPause
             // saved Lang takes effect from the next start.
             if (XPause.Properties.Settings.Default.LogFolder.Length <2)
             {
-                XPause.Properties.Settings.Default.LogFolder = Application.StartupPath + "\\Logs";
+                XPause.Properties.Settings.Default.LogFolder = System.IO.Path.Combine(Application.StartupPath, "Logs");
                 XPause.Properties.Settings.Default.FSPFolder = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
                 XPause.Properties.Settings.Default.Lang = Application.CurrentCulture.Name;
                 XPause.Properties.Settings.Default.Save();
@@ -301,9 +301,9 @@ namespace XPause
             this.sbp3.Text = "";
 
             this.MenuItem13.Text = rm.GetString("S9");
-            // Setting ckLogs.Checked to false raises ckLogs_CheckedChanged, which uses fsux, so
-            // fsux is cleared only after that.
-            fsux = null;
+            // Setting ckLogs.Checked to false raises ckLogs_CheckedChanged, which uses fsux. An idle
+            // FSXUX stays, as the constructor leaves one, for the handlers that read CurState.
+            fsux = new FSXUX(1000);
 
         }
 
@@ -419,7 +419,7 @@ namespace XPause
 
                 // The name starts with "XPause_" and ends in ".txt" to match the filter LoadLog
                 // offers.
-                fsux.CurState.LogFile = LogFolder + "\\XPause_" + DateTime.Now.ToString("MMddyyyy_hhmmss") + ".txt";
+                fsux.CurState.LogFile = System.IO.Path.Combine(LogFolder, "XPause_" + DateTime.Now.ToString("MMddyyyy_hhmmss") + ".txt");
                 fsux.StartLog();
             }
             else
@@ -1237,6 +1237,7 @@ namespace XPause
                 }
                 string str;
                 string[] strt;
+                int i = 0;
 
                 foreach (string filename in ofd.FileNames)
                 {
@@ -1245,7 +1246,6 @@ namespace XPause
                     // The first line is dropped, and data starts on the second.
                     str = reader.ReadLine();
                     str = reader.ReadLine();
-                    int i = 0;
 
                     while (str != null)
                     {
@@ -1253,7 +1253,7 @@ namespace XPause
                         DataRow drow = dtl.NewRow();
                         try
                         {
-                            // i counts only the rows that parsed and restarts at 0 for each file.
+                            // i counts only the rows that parsed, across all the files chosen.
                             drow["idlog"] = System.Convert.ToInt32(i);
                             drow["fstime"] = System.Convert.ToString(strrow[0]);
                             // Commas are turned into dots so values written with either decimal
@@ -1336,6 +1336,7 @@ namespace XPause
 
             int rl = 0;
             head = rm.GetString("S20");
+            printstr = "";
 
             //> only plan
             if (this.dtp != null)
@@ -1395,8 +1396,8 @@ namespace XPause
             {
                 DataSet dt = new DataSet();
                 // The plan goes in first and the log second, and MenuItem10 relies on this order.
-                dt.Tables.Add(dtp);
-                dt.Tables.Add(this.dtl);
+                dt.Tables.Add(dtp.Copy());
+                dt.Tables.Add(this.dtl.Copy());
                 // WriteSchema keeps the column types so MenuItem10 can read the file back with
                 // ReadSchema.
                 dt.WriteXml(sfd.FileName, XmlWriteMode.WriteSchema);
@@ -1600,11 +1601,11 @@ namespace XPause
         {
             if (XPause.Properties.Settings.Default.Lang.Contains("fr"))
             {
-                Help.ShowHelp(this, Application.StartupPath + "\\XPauseFR.chm");
+                Help.ShowHelp(this, System.IO.Path.Combine(Application.StartupPath, "XPauseFR.chm"));
             }
             else
             {
-                Help.ShowHelp(this, Application.StartupPath + "\\XPauseEN.chm");
+                Help.ShowHelp(this, System.IO.Path.Combine(Application.StartupPath, "XPauseEN.chm"));
             }
         }
 
