@@ -345,6 +345,8 @@ namespace XPause
             }
             else
             {
+                // The timer is stopped so that ticks don't stack more boxes while this one is open.
+                timerData.Enabled = false;
                 MessageBox.Show(rm.GetString("S26"));
                 if (fsux != null)
                 {
