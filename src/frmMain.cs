@@ -220,7 +220,7 @@ namespace XPause
             {
                 XPause.Properties.Settings.Default.LogFolder = System.IO.Path.Combine(Application.StartupPath, "Logs");
                 XPause.Properties.Settings.Default.FSPFolder = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
-                XPause.Properties.Settings.Default.Lang = Application.CurrentCulture.Name;
+                XPause.Properties.Settings.Default.Lang = CultureInfo.InstalledUICulture.Name;
                 XPause.Properties.Settings.Default.Save();
             }
 

@@ -166,12 +166,17 @@ namespace XPause.Tests
         protected MainWindowTest()
         {
             Ui.Flight(null);
+            form = Start();
+            form.LogFolder = Ui.Data("");
+            form.Show();
+        }
+
+        internal static frmMain Start()
+        {
             // LoadDB leaves FSXNav.bin open; the last window's stream is released first.
             GC.Collect();
             GC.WaitForPendingFinalizers();
-            form = new frmMain();
-            form.LogFolder = Ui.Data("");
-            form.Show();
+            return new frmMain();
         }
 
         public void Dispose()
