@@ -99,6 +99,12 @@ namespace XPause.Tests
             Ui.Call(form, "timerData_Tick");
             Assert.Equal(Ui.S("S10") + Ui.S("S12"), Ui.Get<ToolStripStatusLabel>(form, "sbp2").Text);
 
+            // The alarm is the WAV embedded under the name ProcessAlarm asks for.
+            using (Stream wav = typeof(frmMain).Assembly.GetManifestResourceStream("Caution.wav"))
+            {
+                Assert.Equal("RIFF", new StreamReader(wav).ReadToEnd().Substring(0, 4));
+            }
+
             // The other limits, each already passed: east of W123, above 11000 ft, below 300 kt.
             form.ckAlarm.Checked = false;
             foreach (var limit in new[] { new { box = form.txtConLon, combo = form.cbcond1, index = 0, text = "W123" },

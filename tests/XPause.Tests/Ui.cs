@@ -186,6 +186,11 @@ namespace XPause.Tests
                 Ui.Call(form, "EndCapture", new object[0]);
             }
             form.Dispose();
+            string flight = Environment.GetEnvironmentVariable("FSX_FLIGHT");
+            if (flight != null)
+            {
+                File.Delete(flight);
+            }
         }
     }
 }
