@@ -1359,7 +1359,7 @@ namespace XPause
                     }
                     DataRow dr = dtp.Rows[r];
                     // The fstime text has to parse as a date with the invariant culture.
-                    straff = string.Format("{0,-8} {1:hh:mm:ss} {2,11:###0} {3,7:##0} {4,8:##0} {5,12:###0} {6,9:######0} {7,7:#0} {8,5:###0} {9,5:##0}/{10,3:##0} {11,8:#0} {12,8:#0}", dr["wpt"],
+                    straff = string.Format("{0,-8} {1:HH:mm:ss} {2,11:###0} {3,7:##0} {4,8:##0} {5,12:###0} {6,9:######0} {7,7:#0} {8,5:###0} {9,5:##0}/{10,3:##0} {11,8:#0} {12,8:#0}", dr["wpt"],
                                                                                                                             DateTime.Parse((dr["fstime"].ToString()), CultureInfo.InvariantCulture),
                                                                                                                             dr["alt"],
                                                                                                                             dr["heading"],

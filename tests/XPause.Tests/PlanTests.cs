@@ -54,10 +54,10 @@ namespace XPause.Tests
             LoadPlanAndLogs();
             DataRow btg = form.dtp.Rows[2];
             // The second file's first point, not the first file's.
-            Assert.Equal("10:30:00", btg["fstime"]);
+            Assert.Equal("14:30:00", btg["fstime"]);
             Assert.Equal(new object[] { 6000.0, 170m, 220m, -1200m, 660m, 2m, 1012m, 250m, 12m, 0.2m },
                 new[] { "alt", "heading", "ias", "vspeed", "fuel", "temp", "qnh", "wind_dir", "wind_speed", "dist" }.Select(c => btg[c]));
-            Assert.Equal(new[] { "10:00:00", "10:10:00", "10:30:00", "10:35:00" }, form.dtp.Rows.Cast<DataRow>().Select(r => r["fstime"]));
+            Assert.Equal(new[] { "10:00:00", "10:10:00", "14:30:00", "14:35:00" }, form.dtp.Rows.Cast<DataRow>().Select(r => r["fstime"]));
             Assert.True(form.MenuItem6.Enabled && form.MenuItem9.Enabled);
 
             Assert.Equal(new[] { Ui.S("S18"), Ui.S("S16") }, Ui.Modal(() => Ui.Call(form, "MenuItem5_Click"), Ui.Data("XPause_bad.txt")));
@@ -70,7 +70,7 @@ namespace XPause.Tests
             string report = Print();
             string[] lines = report.Split(new[] { Environment.NewLine }, StringSplitOptions.None);
             Assert.Equal(Ui.S("S20"), lines[0]);
-            Assert.Equal("BTG      10:30:00        6000     170      220        -1200       660       2  1012   250/ 12        0       75", lines[3]);
+            Assert.Equal("BTG      14:30:00        6000     170      220        -1200       660       2  1012   250/ 12        0       75", lines[3]);
             Assert.Equal(string.Format(Ui.S("S31"), 121.5, 160), lines[5]);
             Assert.Equal(6, lines.Length);
             Assert.Equal(report, Print());
