@@ -204,15 +204,12 @@ namespace PFAFSUX
                 cols[0] = s.LocalTime.ToString(@"hh\:mm\:ss");
                 cols[1] = s.Lat.ToString(CultureInfo.InvariantCulture);
                 cols[2] = s.Lon.ToString(CultureInfo.InvariantCulture);
-                cols[3] = s.Altitude.ToString("0.#", CultureInfo.InvariantCulture);
-                cols[4] = s.Heading.ToString("0.#", CultureInfo.InvariantCulture);
-                cols[5] = s.IAS.ToString("0.#", CultureInfo.InvariantCulture);
-                cols[8] = s.Vspeed.ToString("0.#", CultureInfo.InvariantCulture);
-                cols[13] = s.Fuel.ToString("0.#", CultureInfo.InvariantCulture);
-                cols[17] = s.Temperature.ToString("0.#", CultureInfo.InvariantCulture);
-                cols[18] = s.WindSpeed.ToString("0.#", CultureInfo.InvariantCulture);
-                cols[19] = s.WindDirection.ToString("0.#", CultureInfo.InvariantCulture);
-                cols[20] = s.QNH.ToString("0.#", CultureInfo.InvariantCulture);
+                int[] at = { 3, 4, 5, 8, 13, 17, 18, 19, 20 };
+                double[] values = { s.Altitude, s.Heading, s.IAS, s.Vspeed, s.Fuel, s.Temperature, s.WindSpeed, s.WindDirection, s.QNH };
+                for (int i = 0; i < at.Length; i++)
+                {
+                    cols[at[i]] = values[i].ToString("0.#", CultureInfo.InvariantCulture);
+                }
                 log.WriteLine(string.Join("\t", cols));
             }
         }
