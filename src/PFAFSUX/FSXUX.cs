@@ -148,16 +148,7 @@ namespace PFAFSUX
             {
                 while (true)
                 {
-                    lock (sync)
-                    {
-                        if (sc != link)
-                        {
-                            return;
-                        }
-                        sc.RequestDataOnSimObject(Requests.State, Definitions.State, SimConnect.SIMCONNECT_OBJECT_ID_USER,
-                            SIMCONNECT_PERIOD.ONCE, SIMCONNECT_DATA_REQUEST_FLAG.DEFAULT, 0, 0, 0);
-                    }
-                    Thread.Sleep(interval);
+                    // Hands on what the last request brought, then asks again for the next tick.
                     lock (sync)
                     {
                         if (sc != link)
@@ -165,7 +156,10 @@ namespace PFAFSUX
                             return;
                         }
                         sc.ReceiveMessage();
+                        sc.RequestDataOnSimObject(Requests.State, Definitions.State, SimConnect.SIMCONNECT_OBJECT_ID_USER,
+                            SIMCONNECT_PERIOD.ONCE, SIMCONNECT_DATA_REQUEST_FLAG.DEFAULT, 0, 0, 0);
                     }
+                    Thread.Sleep(interval);
                 }
             }
             catch (COMException)
