@@ -467,7 +467,7 @@ namespace XPause
                 // latitude and longitude.
                 condWPTLat = CNav.getFSPosition(str[2], true);
                 condWPTLon = CNav.getFSPosition(str[3], false);
-                condDist = System.Convert.ToDouble(this.txtdist.Text);
+                condDist = this.txtdist.Text == string.Empty ? 0 : System.Convert.ToDouble(this.txtdist.Text);
                 this.sbp3.Text = string.Format(rm.GetString("S4"), str[1], str[0]);
                 this.sb.Refresh();
 
@@ -498,9 +498,10 @@ namespace XPause
             System.Windows.Forms.ComboBox ctrl = (System.Windows.Forms.ComboBox)sender;
             // This handler is shared by cbcond0 to cbcond3. The digit after "cbcond" is the cond
             // index, so "cbcond2" gives 2. The strings stored here must match those ProcessAlarm
-            // tests.
+            // tests; no selection leaves none, so that limit is not checked.
             valeur = System.Convert.ToInt16(ctrl.Name.Replace("cbcond", ""));
             ctrl = (System.Windows.Forms.ComboBox)sender;
+            cond[valeur] = null;
             if (valeur == 0)
             {
                 if (ctrl.SelectedIndex == 0)
@@ -1300,8 +1301,8 @@ namespace XPause
                 }
 
                 this.lload = true;
-                // Printing and saving need both a plan and a log.
-                if (this.pload)
+                // Printing and saving need both a plan and a log read without error.
+                if (this.pload && xsuccess)
                 {
                     this.aload = true;
                     this.MenuItem6.Enabled = true;
@@ -1551,8 +1552,9 @@ namespace XPause
         private void txtApt_Validating(object sender, System.ComponentModel.CancelEventArgs e)
         {
             curApt = null;
-            // Only four-character codes are looked up, and anything else keeps the focus. curApt
-            // stays null while the code is invalid, so CalcDescent does not run.
+            // Only four-character codes are looked up, and any other text but empty keeps the
+            // focus. curApt stays null while the box is empty or the code is invalid, so
+            // CalcDescent does not run.
             if (this.txtApt.Text.Length == 4)
             {
 
@@ -1570,7 +1572,7 @@ namespace XPause
                     btReCalc.Enabled = false;
                 }
             }
-            else
+            else if (this.txtApt.Text.Length > 0)
             {
                 e.Cancel = true;
             }

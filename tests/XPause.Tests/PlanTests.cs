@@ -51,6 +51,10 @@ namespace XPause.Tests
         public void LogsMergeIntoThePlanPointsFromEachFile()
         {
             Assert.Equal(new[] { Ui.S("S17") }, Ui.Modal(() => Ui.Call(form, "MenuItem5_Click")));
+            // A log with an unreadable line merges nothing, and enables neither print nor save.
+            Assert.Equal(new[] { Ui.S("S14") }, Ui.Modal(() => Ui.Call(form, "MenuItem4_Click"), Ui.Data("plan.pln")));
+            Assert.Equal(new[] { Ui.S("S18"), Ui.S("S16") }, Ui.Modal(() => Ui.Call(form, "MenuItem5_Click"), Ui.Data("XPause_bad.txt")));
+            Assert.False(form.MenuItem6.Enabled || form.MenuItem9.Enabled);
             LoadPlanAndLogs();
             DataRow btg = form.dtp.Rows[2];
             // The second file's first point, not the first file's.
@@ -59,8 +63,6 @@ namespace XPause.Tests
                 new[] { "alt", "heading", "ias", "vspeed", "fuel", "temp", "qnh", "wind_dir", "wind_speed", "dist" }.Select(c => btg[c]));
             Assert.Equal(new[] { "10:00:00", "10:10:00", "14:30:00", "14:35:00" }, form.dtp.Rows.Cast<DataRow>().Select(r => r["fstime"]));
             Assert.True(form.MenuItem6.Enabled && form.MenuItem9.Enabled);
-
-            Assert.Equal(new[] { Ui.S("S18"), Ui.S("S16") }, Ui.Modal(() => Ui.Call(form, "MenuItem5_Click"), Ui.Data("XPause_bad.txt")));
         }
 
         [Fact]

@@ -33,8 +33,9 @@ namespace XPause.Tests
             Ui.Call(form, "btCCO_Click");
             Assert.Equal("", form.txtConVit.Text);
             Assert.Equal(0, form.CondVit);
+            // Clear directions: no limit is checked until a direction is picked again.
             Ui.Call(form, "button1_Click");
-            Assert.Equal(-1, form.cbcond2.SelectedIndex);
+            Assert.Equal(new string[4], form.cond);
         }
 
         [Fact]
@@ -46,7 +47,8 @@ namespace XPause.Tests
             Ui.Flight();
             Ui.Connect(form);
             form.txtConLat.Text = "N47";
-            form.txtdist.Text = "10";
+            // An empty "Alarm under" box is no distance alarm.
+            form.txtdist.Text = "";
             form.txtWPT.Text = "SEA";
             Ui.Call(form, "btSWpt_Click");
             Assert.Equal(2, form.lstWPT.Items.Count);
@@ -62,6 +64,8 @@ namespace XPause.Tests
             Ui.Call(form, "timerData_Tick");
             Assert.Equal("8", form.txtAWD.Text);
             Assert.Equal("2 mn", form.txtTTG.Text);
+            form.txtdist.Text = "10";
+            Ui.Call(form, "timerData_Tick");
             Ui.WaitFor(() => form.fsux.CurState.Paused);
 
             Ui.Call(form, "btClear_Click");
@@ -93,6 +97,10 @@ namespace XPause.Tests
             Ui.Call(form, "btReCalc_Click");
             Assert.Equal(string.Format(Ui.S("S28"), 20.46, "BTG"), form.txtCalcTD.Text);
             Assert.Equal("0", form.txtdistTD.Text);
+
+            // An emptied destination lets the focus go and leaves no airport.
+            Assert.False(Ui.Leave(form, Ui.Get<TextBox>(form, "txtApt"), "", "txtApt_Validating"));
+            Assert.Null(form.curApt);
         }
     }
 }
