@@ -52,12 +52,23 @@ namespace XPause.Tests
             }));
             Settings.Default.Reload();
             Assert.Equal("fr-FR", Settings.Default.Lang);
-            using (frmMain next = Start())
+            try
             {
-                Assert.Equal(folder, next.LogFolder);
+                // The next start is in French: the window's texts and rm's messages.
+                using (frmMain next = Start())
+                {
+                    Assert.Equal(folder, next.LogFolder);
+                    Assert.Equal("&Fichier", next.MenuItem1.Text);
+                    next.txtWPT.Text = "ZZZ";
+                    Assert.Equal(new[] { "Aucun point trouvé" }, Ui.Modal(() => Ui.Call(next, "btSWpt_Click")));
+                }
             }
-            Settings.Default.Lang = "en-US";
-            Settings.Default.Save();
+            finally
+            {
+                Settings.Default.Lang = "en-US";
+                Settings.Default.Save();
+                System.Threading.Thread.CurrentThread.CurrentUICulture = CultureInfo.InvariantCulture;
+            }
         }
 
         [Fact]
