@@ -1346,12 +1346,19 @@ namespace XPause
             {
                 double t = 0;
                 double tf = 0;
+                // First and last rows printed, for the fuel used.
+                int fr = -1;
+                int lr = -1;
 
                 //> boucle sur les rows                
 
 
                 for (int r = 0; r <= dtp.Rows.Count - 1; r++)
                 {
+                    // A plan point with no logged point has an empty fstime and is left out.
+                    if (dtp.Rows[r]["fstime"].ToString() == string.Empty) continue;
+                    if (fr < 0) fr = r;
+                    lr = r;
                     if (rl % 71 == 0)
                     {
 
@@ -1359,7 +1366,6 @@ namespace XPause
                         rl = rl + 1;
                     }
                     DataRow dr = dtp.Rows[r];
-                    // The fstime text has to parse as a date with the invariant culture.
                     straff = string.Format("{0,-8} {1:HH:mm:ss} {2,11:###0} {3,7:##0} {4,8:##0} {5,12:###0} {6,9:######0} {7,7:#0} {8,5:###0} {9,5:##0}/{10,3:##0} {11,8:#0} {12,8:#0}", dr["wpt"],
                                                                                                                             DateTime.Parse((dr["fstime"].ToString()), CultureInfo.InvariantCulture),
                                                                                                                             dr["alt"],
@@ -1381,9 +1387,9 @@ namespace XPause
                     rl = rl + 1;
 
                 }
-               // Fuel used is the fuel of the first plan row minus that of the last. Both must
-               // hold a number.
-               tf = double.Parse(dtp.Rows[0]["fuel"].ToString(), CultureInfo.InvariantCulture) - double.Parse(dtp.Rows[dtp.Rows.Count -1]["fuel"].ToString(), CultureInfo.InvariantCulture);
+               // Fuel used is the fuel of the first row printed minus that of the last, 0 when
+               // none is printed.
+               if (fr >= 0) tf = double.Parse(dtp.Rows[fr]["fuel"].ToString(), CultureInfo.InvariantCulture) - double.Parse(dtp.Rows[lr]["fuel"].ToString(), CultureInfo.InvariantCulture);
 
                 this.printstr = this.printstr + string.Format(rm.GetString("S31"),t, tf);
             }

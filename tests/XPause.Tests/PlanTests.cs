@@ -79,6 +79,21 @@ namespace XPause.Tests
         }
 
         [Fact]
+        public void TheReportLeavesOutThePlanPointsNoLogReached()
+        {
+            Assert.Equal(new[] { Ui.S("S14") }, Ui.Modal(() => Ui.Call(form, "MenuItem4_Click"), Ui.Data("plan.pln")));
+            Assert.Equal(new[] { Ui.S("S18") }, Ui.Modal(() => Ui.Call(form, "MenuItem5_Click"), Ui.Data("XPause_a.txt")));
+            string[] lines = Print().Split(new[] { Environment.NewLine }, StringSplitOptions.None);
+            Assert.Equal(new[] { "KSEA", "OLM", "KPDX" }, lines.Skip(1).Take(3).Select(l => l.Split(' ')[0]));
+            Assert.StartsWith("KPDX     10:10:00", lines[3]);
+            Assert.Equal(string.Format(Ui.S("S31"), 47.0, 50), lines[4]);
+            Assert.Equal(5, lines.Length);
+            // No point reached: both totals at 0.
+            foreach (DataRow r in form.dtp.Rows) r["fstime"] = DBNull.Value;
+            Assert.Equal(string.Format(Ui.S("S31"), 0, 0), Print());
+        }
+
+        [Fact]
         public void PlanAndLogSaveAsXmlAndOpenAgain()
         {
             LoadPlanAndLogs();
