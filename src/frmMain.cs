@@ -39,9 +39,9 @@ namespace XPause
         public double condDist;
         /// <summary>
         /// Distance still to fly to the top of descent, set by CalcDescent. Below 2 it triggers the
-        /// TOD alarm.
+        /// TOD alarm. Until CalcDescent sets it for the destination, it is out of reach.
         /// </summary>
-        public double CondTD;
+        public double CondTD = 9.999999999999E+12;
         /// <summary>
         /// Distance along the plan leg between the top of descent and curWpt.
         /// </summary>
@@ -177,7 +177,7 @@ namespace XPause
         public frmMain()
         {
 
-            if (XPause.Properties.Settings.Default.Lang.Contains("FR"))
+            if (XPause.Properties.Settings.Default.Lang.ToUpperInvariant().Contains("FR"))
             {
                 Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture ;
                 Thread.CurrentThread.CurrentUICulture = new CultureInfo(XPause.Properties.Settings.Default.Lang);
@@ -380,10 +380,12 @@ namespace XPause
                 System.Runtime.Serialization.IFormatter f = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
                 // The file is opened relative to the current working directory. If loading fails,
                 // the message is shown and dsWpt keeps the empty DataSet created above, which has
-                // no tables.
-                System.IO.Stream s = new System.IO.FileStream("FSXNav.bin",
-                                               System.IO.FileMode.Open);
-                dsWpt = (DataSet)f.Deserialize(s);
+                // no tables, so the searches find nothing.
+                using (System.IO.Stream s = new System.IO.FileStream("FSXNav.bin",
+                                               System.IO.FileMode.Open))
+                {
+                    dsWpt = (DataSet)f.Deserialize(s);
+                }
             }
             catch (System.Exception e)
             {
@@ -395,7 +397,7 @@ namespace XPause
         {
             // Single quotes are doubled so the ID stays one string literal in the Select
             // expression.
-            DataRow[] dr = this.dsWpt.Tables[0].Select("ID='" + this.txtWPT.Text.Replace("'", "''") + "'");
+            DataRow[] dr = this.dsWpt.Tables.Count == 0 ? new DataRow[0] : this.dsWpt.Tables[0].Select("ID='" + this.txtWPT.Text.Replace("'", "''") + "'");
             this.lstWPT.Items.Clear();
             foreach (DataRow drow in dr)
             {
@@ -895,7 +897,8 @@ namespace XPause
             #region "TOD - 2NM"
 
             // CondTD is refreshed only by CalcDescent, which runs only with an airport set and
-            // dalt above 10.
+            // dalt above 10. Without an airport, or before it is first computed, it stays out of
+            // reach.
             if (CondTD < 2 && cKPauseTOD.Checked)
             {
                 Calarme = true;
@@ -1430,6 +1433,13 @@ namespace XPause
                 {
                     ds.ReadXml(xr, XmlReadMode.ReadSchema);
                 }
+                // A file that MenuItem9 didn't write has no plan and log tables: the plan and log
+                // loaded stay.
+                if (ds.Tables.Count < 2)
+                {
+                    MessageBox.Show(rm.GetString("S15"));
+                    return;
+                }
                 dtp = null;
                 // Tables are taken by position: 0 is the plan and 1 the log, the order MenuItem9
                 // writes them in.
@@ -1472,7 +1482,8 @@ namespace XPause
             {
                 dhdg = 0;
                 CondTD = 0;
-                if (this.ckFP.Checked)
+                // With no plan loaded, the direct branch below is used.
+                if (this.ckFP.Checked && dtp != null)
                 {
 
                     // curWpt holds the top-of-descent waypoint between ticks. It is searched for
@@ -1482,24 +1493,26 @@ namespace XPause
                     {
                         curWpt = new Apt();
                         double drange=0;
-                        for (int l = dtp.Rows.Count - 1; l > 0; l--)
+                        for (int l = dtp.Rows.Count - 1; l >= 0; l--)
                         {
 
                             double pdhdg = 0;
                             
-                            CNav.TrueCourse(double.Parse(dtp.Rows[l]["lat"].ToString(), CultureInfo.InvariantCulture),
+                            // Row 0 has no leg before it.
+                            if (l > 0) CNav.TrueCourse(double.Parse(dtp.Rows[l]["lat"].ToString(), CultureInfo.InvariantCulture),
                                 double.Parse(dtp.Rows[l]["lon"].ToString(), CultureInfo.InvariantCulture),
                                 double.Parse(dtp.Rows[l-1]["lat"].ToString(), CultureInfo.InvariantCulture),
                                 double.Parse(dtp.Rows[l-1]["lon"].ToString(), CultureInfo.InvariantCulture),
                                 ref pdhdg);
                             drange = drange+pdhdg;
-                            if (drange > dalt)
+                            if (drange > dalt || l == 0)
                             {
                                 // Legs are summed backward from the destination until the total
                                 // passes dalt. The top of descent then lies on the leg ending at
                                 // row l, CondDWpt before that row. With legs of 40, 50 and 30
                                 // counted from the end and dalt 100, the total reaches 120 on the
-                                // third leg, so CondDWpt is 30 - (120 - 100) = 10.
+                                // third leg, so CondDWpt is 30 - (120 - 100) = 10. A plan shorter
+                                // than dalt puts it dalt - drange before row 0.
                                 CondDWpt = pdhdg - (drange - dalt);
                                this.txtCalcTD.Text =string.Format(rm.GetString("S28"),CondDWpt,dtp.Rows[l]["wpt"].ToString());
                                 curWpt.ICAO = dtp.Rows[l]["wpt"].ToString();
@@ -1541,7 +1554,7 @@ namespace XPause
             lapt=null;
             // Quotes are doubled as in btSWpt_Click. Only rows of type APT match, and the first
             // match is used.
-            DataRow[] dr = this.dsWpt.Tables[0].Select("ID='" + sapt.Replace("'", "''") + "' and type='APT'");
+            DataRow[] dr = this.dsWpt.Tables.Count == 0 ? new DataRow[0] : this.dsWpt.Tables[0].Select("ID='" + sapt.Replace("'", "''") + "' and type='APT'");
             if (dr.Length > 0)
             {
                 lapt = new Apt();
@@ -1558,6 +1571,7 @@ namespace XPause
         private void txtApt_Validating(object sender, System.ComponentModel.CancelEventArgs e)
         {
             curApt = null;
+            CondTD = 9.999999999999E+12;
             // Only four-character codes are looked up, and any other text but empty keeps the
             // focus. curApt stays null while the box is empty or the code is invalid, so
             // CalcDescent does not run.
@@ -1609,7 +1623,7 @@ namespace XPause
 
         private void MenuItem14_Click(object sender, EventArgs e)
         {
-            if (XPause.Properties.Settings.Default.Lang.Contains("fr"))
+            if (XPause.Properties.Settings.Default.Lang.ToUpperInvariant().Contains("FR"))
             {
                 Help.ShowHelp(this, System.IO.Path.Combine(Application.StartupPath, "XPauseFR.chm"));
             }

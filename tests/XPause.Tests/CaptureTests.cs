@@ -87,6 +87,8 @@ namespace XPause.Tests
             Ui.Call(form, "btActivate_Click");
             form.ckAlarm.Checked = true;
             form.cbcond0.SelectedIndex = 1;
+            // Pause at the top of descent with no destination set: no top of descent to pause at.
+            Ui.Get<CheckBox>(form, "cKPauseTOD").Checked = true;
             // North of N47 30, still ahead: no pause.
             form.txtConLat.Text = "N47 30";
             Ui.Call(form, "timerData_Tick");

@@ -103,6 +103,8 @@ namespace XPause.Tests
             string report = Print();
 
             Assert.Equal(new[] { Ui.S("S22") }, Ui.Modal(() => Ui.Call(form, "MenuItem10_Click"), xml));
+            // An XML file XPause didn't write: the plan and log stay.
+            Assert.Equal(new[] { Ui.S("S15") }, Ui.Modal(() => Ui.Call(form, "MenuItem10_Click"), Ui.Data("plan.pln")));
             Assert.Equal(4, form.dtp.Rows.Count);
             Assert.Equal(4, form.dtl.Rows.Count);
             Assert.Equal(report, Print());

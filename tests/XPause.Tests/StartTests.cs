@@ -25,6 +25,23 @@ namespace XPause.Tests
             form.txtWPT.Text = "KSEA";
             Ui.Call(form, "btSWpt_Click");
             Assert.Single(form.lstWPT.Items);
+
+            // Started where FSXNav.bin isn't: the error, then searches that find nothing.
+            string here = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
+            try
+            {
+                frmMain nodb = null;
+                Assert.Single(Ui.Modal(() => nodb = Start()));
+                nodb.txtWPT.Text = "KSEA";
+                Assert.Equal(new[] { Ui.S("S3") }, Ui.Modal(() => Ui.Call(nodb, "btSWpt_Click")));
+                Assert.Equal(new[] { Ui.S("S29") }, Ui.Modal(() => Assert.True(Ui.Leave(nodb, Ui.Get<TextBox>(nodb, "txtApt"), "KPDX", "txtApt_Validating"))));
+                nodb.Dispose();
+            }
+            finally
+            {
+                Environment.CurrentDirectory = here;
+            }
         }
 
         [Fact]

@@ -173,9 +173,6 @@ namespace XPause.Tests
 
         internal static frmMain Start()
         {
-            // LoadDB leaves FSXNav.bin open; the last window's stream is released first.
-            GC.Collect();
-            GC.WaitForPendingFinalizers();
             return new frmMain();
         }
 

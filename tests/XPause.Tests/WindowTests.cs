@@ -85,6 +85,8 @@ namespace XPause.Tests
             Ui.Connect(form);
             Ui.Get<CheckBox>(form, "cKPauseTOD").Checked = true;
             Ui.Call(form, "btActivate_Click");
+            // Along the plan with no plan loaded: direct.
+            Ui.Get<CheckBox>(form, "ckFP").Checked = true;
             Ui.Call(form, "timerData_Tick");
             Assert.Equal(string.Format(Ui.S("S28"), 30.0, "KPDX"), form.txtCalcTD.Text);
             Assert.Equal("0", form.txtdistTD.Text);
@@ -97,10 +99,22 @@ namespace XPause.Tests
             Ui.Call(form, "btReCalc_Click");
             Assert.Equal(string.Format(Ui.S("S28"), 20.46, "BTG"), form.txtCalcTD.Text);
             Assert.Equal("0", form.txtdistTD.Text);
+            // A plan of BTG and KPDX only, shorter than the descent: the same point, before BTG.
+            form.dtp.Rows.RemoveAt(0);
+            form.dtp.Rows.RemoveAt(0);
+            Ui.Call(form, "btReCalc_Click");
+            Assert.Equal(string.Format(Ui.S("S28"), 20.46, "BTG"), form.txtCalcTD.Text);
+            Assert.Equal("0", form.txtdistTD.Text);
 
-            // An emptied destination lets the focus go and leaves no airport.
+            // An emptied destination lets the focus go, leaves no airport and no pause.
             Assert.False(Ui.Leave(form, Ui.Get<TextBox>(form, "txtApt"), "", "txtApt_Validating"));
             Assert.Null(form.curApt);
+            Ui.Call(form, "btActivate_Click");
+            Ui.Call(form, "btActivate_Click");
+            Ui.WaitFor(() => !form.fsux.CurState.Paused);
+            Ui.Call(form, "timerData_Tick");
+            Thread.Sleep(1500);
+            Assert.False(form.fsux.CurState.Paused);
         }
     }
 }
