@@ -379,8 +379,7 @@ namespace XPause
                 this.dsWpt.RemotingFormat = System.Data.SerializationFormat.Binary;
                 System.Runtime.Serialization.IFormatter f = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
                 // The file is opened relative to the current working directory. If loading fails,
-                // the message is shown and dsWpt keeps the empty DataSet created above, which has
-                // no tables, so the searches find nothing.
+                // the message is shown and dsWpt keeps the empty DataSet created above.
                 using (System.IO.Stream s = new System.IO.FileStream("FSXNav.bin",
                                                System.IO.FileMode.Open))
                 {
@@ -390,6 +389,8 @@ namespace XPause
             catch (System.Exception e)
             {
                 MessageBox.Show(e.Message);
+                // An empty table with the columns the searches filter on, so they find nothing.
+                this.dsWpt.Tables.Add().Columns.AddRange(new DataColumn[] { new DataColumn("ID"), new DataColumn("Type") });
             }
 
         }
@@ -397,7 +398,7 @@ namespace XPause
         {
             // Single quotes are doubled so the ID stays one string literal in the Select
             // expression.
-            DataRow[] dr = this.dsWpt.Tables.Count == 0 ? new DataRow[0] : this.dsWpt.Tables[0].Select("ID='" + this.txtWPT.Text.Replace("'", "''") + "'");
+            DataRow[] dr = this.dsWpt.Tables[0].Select("ID='" + this.txtWPT.Text.Replace("'", "''") + "'");
             this.lstWPT.Items.Clear();
             foreach (DataRow drow in dr)
             {
@@ -1554,7 +1555,7 @@ namespace XPause
             lapt=null;
             // Quotes are doubled as in btSWpt_Click. Only rows of type APT match, and the first
             // match is used.
-            DataRow[] dr = this.dsWpt.Tables.Count == 0 ? new DataRow[0] : this.dsWpt.Tables[0].Select("ID='" + sapt.Replace("'", "''") + "' and type='APT'");
+            DataRow[] dr = this.dsWpt.Tables[0].Select("ID='" + sapt.Replace("'", "''") + "' and type='APT'");
             if (dr.Length > 0)
             {
                 lapt = new Apt();

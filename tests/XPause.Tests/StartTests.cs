@@ -16,7 +16,7 @@ namespace XPause.Tests
         {
             Settings.Default.LogFolder = "";
             Settings.Default.Lang = "";
-            Start().Dispose();
+            new frmMain().Dispose();
             Settings.Default.Reload();
             Assert.Equal(Path.Combine(Application.StartupPath, "Logs"), Settings.Default.LogFolder);
             Assert.Equal(Environment.GetFolderPath(Environment.SpecialFolder.Personal), Settings.Default.FSPFolder);
@@ -32,7 +32,7 @@ namespace XPause.Tests
             try
             {
                 frmMain nodb = null;
-                Assert.Single(Ui.Modal(() => nodb = Start()));
+                Assert.Single(Ui.Modal(() => nodb = new frmMain()));
                 nodb.txtWPT.Text = "KSEA";
                 Assert.Equal(new[] { Ui.S("S3") }, Ui.Modal(() => Ui.Call(nodb, "btSWpt_Click")));
                 Assert.Equal(new[] { Ui.S("S29") }, Ui.Modal(() => Assert.True(Ui.Leave(nodb, Ui.Get<TextBox>(nodb, "txtApt"), "KPDX", "txtApt_Validating"))));
@@ -72,7 +72,7 @@ namespace XPause.Tests
             try
             {
                 // The next start is in French: the window's texts and rm's messages.
-                using (frmMain next = Start())
+                using (frmMain next = new frmMain())
                 {
                     Assert.Equal(folder, next.LogFolder);
                     Assert.Equal("&Fichier", next.MenuItem1.Text);

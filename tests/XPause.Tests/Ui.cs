@@ -166,14 +166,9 @@ namespace XPause.Tests
         protected MainWindowTest()
         {
             Ui.Flight(null);
-            form = Start();
+            form = new frmMain();
             form.LogFolder = Ui.Data("");
             form.Show();
-        }
-
-        internal static frmMain Start()
-        {
-            return new frmMain();
         }
 
         public void Dispose()
