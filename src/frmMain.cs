@@ -1077,17 +1077,16 @@ namespace XPause
                                     #region distance au wpt précédent
                                     if (r > 0)
                                     {
-                                        double targetheading = 0;
+                                        double dleg = 0;
                                         CNav.TrueCourse(  double.Parse(dtp.Rows[r]["lat"].ToString(),CultureInfo.InvariantCulture),
                                             double.Parse(dtp.Rows[r]["lon"].ToString(), CultureInfo.InvariantCulture),
                                             double.Parse(dtp.Rows[r - 1]["lat"].ToString(), CultureInfo.InvariantCulture),
                                             double.Parse(dtp.Rows[r - 1]["lon"].ToString(), CultureInfo.InvariantCulture),
-                                            ref targetheading);
+                                            ref dleg);
                                         
-                                        // The value returned through ref is the leg length from
-                                        // the previous plan point. It is stored as distwpt and
-                                        // summed in preprint.
-                                        dr["distwpt"] =  targetheading;
+                                        // The leg length from the previous plan point is stored
+                                        // as distwpt and summed in preprint.
+                                        dr["distwpt"] =  dleg;
                                                                            
                                     }
                                     else
@@ -1470,7 +1469,7 @@ namespace XPause
         /// </summary>
         private void CalcDescent()
         {
-            double dhdg;
+            double ddist;
             double dalt;
 
             // Height above the destination times 3 per 1000 gives the descent distance. At 35000
@@ -1481,7 +1480,7 @@ namespace XPause
             // values.
             if (dalt > 10)
             {
-                dhdg = 0;
+                ddist = 0;
                 CondTD = 0;
                 // With no plan loaded, the direct branch below is used.
                 if (this.ckFP.Checked && dtp != null)
@@ -1497,15 +1496,15 @@ namespace XPause
                         for (int l = dtp.Rows.Count - 1; l >= 0; l--)
                         {
 
-                            double pdhdg = 0;
+                            double dleg = 0;
                             
                             // Row 0 has no leg before it.
                             if (l > 0) CNav.TrueCourse(double.Parse(dtp.Rows[l]["lat"].ToString(), CultureInfo.InvariantCulture),
                                 double.Parse(dtp.Rows[l]["lon"].ToString(), CultureInfo.InvariantCulture),
                                 double.Parse(dtp.Rows[l-1]["lat"].ToString(), CultureInfo.InvariantCulture),
                                 double.Parse(dtp.Rows[l-1]["lon"].ToString(), CultureInfo.InvariantCulture),
-                                ref pdhdg);
-                            drange = drange+pdhdg;
+                                ref dleg);
+                            drange = drange+dleg;
                             if (drange > dalt || l == 0)
                             {
                                 // Legs are summed backward from the destination until the total
@@ -1514,7 +1513,7 @@ namespace XPause
                                 // counted from the end and dalt 100, the total reaches 120 on the
                                 // third leg, so CondDWpt is 30 - (120 - 100) = 10. A plan shorter
                                 // than dalt puts it dalt - drange before row 0.
-                                CondDWpt = pdhdg - (drange - dalt);
+                                CondDWpt = dleg - (drange - dalt);
                                this.txtCalcTD.Text =string.Format(rm.GetString("S28"),CondDWpt,dtp.Rows[l]["wpt"].ToString());
                                 curWpt.ICAO = dtp.Rows[l]["wpt"].ToString();
                                 curWpt.lat = double.Parse(dtp.Rows[l]["lat"].ToString(), CultureInfo.InvariantCulture);
@@ -1526,10 +1525,10 @@ namespace XPause
 
                     }
 
-                    CNav.TrueCourse(fsux.CurState.Lat, fsux.CurState.Lon, curWpt.lat, curWpt.lon, ref dhdg);
+                    CNav.TrueCourse(fsux.CurState.Lat, fsux.CurState.Lon, curWpt.lat, curWpt.lon, ref ddist);
                     // Distance to curWpt minus CondDWpt is what is left to fly before the top of
                     // descent. Abs makes the value grow again once that point has been passed.
-                    CondTD = Math.Abs(dhdg - CondDWpt);
+                    CondTD = Math.Abs(ddist - CondDWpt);
                     this.txtdistTD.Text = CondTD.ToString("0.");
                     this.TxtTimeTD.Text = (CondTD / fsux.CurState.GS * 60).ToString("0.");
 
@@ -1538,10 +1537,10 @@ namespace XPause
                 {
                     this.txtCalcTD.Text =string.Format( rm.GetString("S28"),dalt,curApt.ICAO);
 
-                     CNav.TrueCourse(fsux.CurState.Lat, fsux.CurState.Lon, curApt.lat, curApt.lon, ref dhdg);
+                     CNav.TrueCourse(fsux.CurState.Lat, fsux.CurState.Lon, curApt.lat, curApt.lon, ref ddist);
                     // Without a plan the top of descent is dalt before the airport on a direct
                     // line. At 130 from the airport with dalt 103.5 this gives 26.5.
-                    CondTD = Math.Abs(dhdg - dalt);
+                    CondTD = Math.Abs(ddist - dalt);
                     this.txtdistTD.Text = CondTD.ToString("0.");
                     this.TxtTimeTD.Text = (CondTD / fsux.CurState.GS * 60).ToString("0.");
                 }
