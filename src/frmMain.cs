@@ -950,7 +950,7 @@ namespace XPause
                 CondActive = true;
             }
         }
-        private void button1_Click(object sender, System.EventArgs e)
+        private void btCCond_Click(object sender, System.EventArgs e)
         {
             this.cbcond0.SelectedIndex = -1;
             this.cbcond1.SelectedIndex = -1;
@@ -2176,7 +2176,7 @@ namespace XPause
             // 
             resources.ApplyResources(this.btCCond, "btCCond");
             this.btCCond.Name = "btCCond";
-            this.btCCond.Click += new System.EventHandler(this.button1_Click);
+            this.btCCond.Click += new System.EventHandler(this.btCCond_Click);
             // 
             // label13
             // 

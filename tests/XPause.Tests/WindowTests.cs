@@ -34,7 +34,7 @@ namespace XPause.Tests
             Assert.Equal("", form.txtConVit.Text);
             Assert.Equal(0, form.CondVit);
             // Clear directions: no limit is checked until a direction is picked again.
-            Ui.Call(form, "button1_Click");
+            Ui.Call(form, "btCCond_Click");
             Assert.Equal(new string[4], form.cond);
         }
 
