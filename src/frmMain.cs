@@ -1362,7 +1362,7 @@ namespace XPause
                     if (dtp.Rows[r]["fstime"].ToString() == string.Empty) continue;
                     if (fr < 0) fr = r;
                     lr = r;
-                    if (rl % 71 == 0)
+                    if (rl % frmPrint.LinesPerPage == 0)
                     {
 
                         printstr = printstr + head + "\n";
