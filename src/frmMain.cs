@@ -503,7 +503,6 @@ namespace XPause
             // index, so "cbcond2" gives 2. The strings stored here must match those ProcessAlarm
             // tests; no selection leaves none, so that limit is not checked.
             valeur = System.Convert.ToInt16(ctrl.Name.Replace("cbcond", ""));
-            ctrl = (System.Windows.Forms.ComboBox)sender;
             cond[valeur] = null;
             if (valeur == 0)
             {
@@ -1260,19 +1259,19 @@ namespace XPause
                         try
                         {
                             // i counts only the rows that parsed, across all the files chosen.
-                            drow["idlog"] = System.Convert.ToInt32(i);
-                            drow["fstime"] = System.Convert.ToString(strrow[0]);
+                            drow["idlog"] = i;
+                            drow["fstime"] = strrow[0];
                             // Commas are turned into dots so values written with either decimal
                             // separator parse under the invariant culture.
-                            drow["lat"] = System.Convert.ToDecimal(double.Parse(strrow[1].ToString().Replace(",", "."), CultureInfo.InvariantCulture));
-                            drow["lon"] = System.Convert.ToDecimal(double.Parse(strrow[2].ToString().Replace(",", "."), CultureInfo.InvariantCulture));
-                            drow["alt"] = System.Convert.ToDecimal(double.Parse(strrow[3].ToString().Replace(",", "."), CultureInfo.InvariantCulture));
-                            drow["heading"] = System.Convert.ToDecimal(double.Parse(strrow[4].ToString().Replace(",", "."), CultureInfo.InvariantCulture));
-                            drow["ias"] = System.Convert.ToDecimal(double.Parse(strrow[5].ToString().Replace(",", "."), CultureInfo.InvariantCulture));
-                            drow["vspeed"] = System.Convert.ToDecimal(double.Parse(strrow[8].ToString().Replace(",", "."), CultureInfo.InvariantCulture));
-                            drow["fuel"] = System.Convert.ToDecimal(double.Parse(strrow[13].ToString().Replace(",", "."), CultureInfo.InvariantCulture));
-                            drow["temp"] = System.Convert.ToDecimal(double.Parse(strrow[17].ToString().Replace(",", "."), CultureInfo.InvariantCulture));
-                            double qnh = double.Parse(strrow[20].ToString().Replace(",", "."), CultureInfo.InvariantCulture);
+                            drow["lat"] = System.Convert.ToDecimal(double.Parse(strrow[1].Replace(",", "."), CultureInfo.InvariantCulture));
+                            drow["lon"] = System.Convert.ToDecimal(double.Parse(strrow[2].Replace(",", "."), CultureInfo.InvariantCulture));
+                            drow["alt"] = System.Convert.ToDecimal(double.Parse(strrow[3].Replace(",", "."), CultureInfo.InvariantCulture));
+                            drow["heading"] = System.Convert.ToDecimal(double.Parse(strrow[4].Replace(",", "."), CultureInfo.InvariantCulture));
+                            drow["ias"] = System.Convert.ToDecimal(double.Parse(strrow[5].Replace(",", "."), CultureInfo.InvariantCulture));
+                            drow["vspeed"] = System.Convert.ToDecimal(double.Parse(strrow[8].Replace(",", "."), CultureInfo.InvariantCulture));
+                            drow["fuel"] = System.Convert.ToDecimal(double.Parse(strrow[13].Replace(",", "."), CultureInfo.InvariantCulture));
+                            drow["temp"] = System.Convert.ToDecimal(double.Parse(strrow[17].Replace(",", "."), CultureInfo.InvariantCulture));
+                            double qnh = double.Parse(strrow[20].Replace(",", "."), CultureInfo.InvariantCulture);
                             // Pressures outside 500 to 2000 are replaced by 1013.
                             if (qnh < 500 || qnh > 2000)
                             {
@@ -1284,8 +1283,8 @@ namespace XPause
                             }
 
 
-                            drow["wind_dir"] = System.Convert.ToDecimal(double.Parse(strrow[19].ToString().Replace(",", "."), CultureInfo.InvariantCulture));
-                            drow["wind_speed"] = System.Convert.ToDecimal(double.Parse(strrow[18].ToString().Replace(",", "."), CultureInfo.InvariantCulture));
+                            drow["wind_dir"] = System.Convert.ToDecimal(double.Parse(strrow[19].Replace(",", "."), CultureInfo.InvariantCulture));
+                            drow["wind_speed"] = System.Convert.ToDecimal(double.Parse(strrow[18].Replace(",", "."), CultureInfo.InvariantCulture));
 
                             dtl.Rows.Add(drow);
                             i++;
