@@ -6,7 +6,7 @@ using Xunit;
 
 namespace XPause.Tests
 {
-    /// <summary>Jobs 2, 3, 5, 6, 7 and 10: the capture from FSX, the checks and the flight log.</summary>
+    /// <summary>The capture from FSX, the checks and the flight log.</summary>
     public class CaptureTests : MainWindowTest
     {
         string Status(string label)

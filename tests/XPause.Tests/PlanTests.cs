@@ -7,7 +7,7 @@ using Xunit;
 
 namespace XPause.Tests
 {
-    /// <summary>Jobs 11 to 14: the flight plan, the log merge, the report, save and open.</summary>
+    /// <summary>The flight plan, the log merge, the report, save and open.</summary>
     public class PlanTests : MainWindowTest
     {
         void LoadPlanAndLogs()

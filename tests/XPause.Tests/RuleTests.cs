@@ -10,7 +10,7 @@ using Xunit;
 
 namespace XPause.Tests
 {
-    /// <summary>The rules the jobs rest on: positions, great circles, plans, report pages.</summary>
+    /// <summary>Positions, great circles, flight plans and report pages.</summary>
     public class RuleTests
     {
         [Fact]

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace XPause.Tests
 {
-    /// <summary>Jobs 1, 15, 16 and 17: start, options, help and about, exit.</summary>
+    /// <summary>Start, options, help and about, exit.</summary>
     public class StartTests : MainWindowTest
     {
         [Fact]

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace XPause.Tests
 {
-    /// <summary>Jobs 4, 8 and 9: limits, waypoints and the top of descent.</summary>
+    /// <summary>Limits, waypoints and the top of descent.</summary>
     public class WindowTests : MainWindowTest
     {
         [Fact]
