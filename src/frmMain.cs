@@ -1241,7 +1241,6 @@ namespace XPause
                     dtl.Rows.Clear();
                 }
                 string str;
-                string[] strt;
                 int i = 0;
 
                 foreach (string filename in ofd.FileNames)
